@@ -1,0 +1,15 @@
+namespace HttpSignaling
+{
+    public enum HttpSignalResult
+    {
+        Success,
+        Failure
+    }
+
+    public enum HttpAction
+    {
+        Install,
+        UnInstall,
+        Check
+    }
+}
