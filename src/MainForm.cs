@@ -102,7 +102,7 @@ namespace A0 {
 			files = new System.Collections.ArrayList();
 			cmbFilterType.SelectedIndex = 0;
 			cmbConvert.SelectedIndex = 0;
-			settingsDir = System.Windows.Forms.Application.StartupPath + "\\settings\\";
+			settingsDir = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "settings") + System.IO.Path.DirectorySeparatorChar;
 			logForm = new A3.A3();
 
 			global::A0.E0 license = new global::A0.E0();
@@ -812,7 +812,7 @@ namespace A0 {
 					foreach (string filePath in this.files) {
 						try {
 							this.logForm.B0(filePath);
-							System.String[] pathParts = filePath.Split('\\');
+							System.String[] pathParts = filePath.Split(System.IO.Path.DirectorySeparatorChar);
 							System.String fileName = pathParts[pathParts.Length - 1];
 							System.String[] nameParts = fileName.Split('.');
 							System.Collections.ArrayList extensions = new System.Collections.ArrayList();
@@ -992,7 +992,7 @@ namespace A0 {
 		}
 		
 		private void SaveSettings(System.String path) {
-			A6.A6 settings = new A6.A6(path);
+			ConfigFiles.XmlConfigReader settings = new ConfigFiles.XmlConfigReader(path);
 			settings.SetValue("rdbCopy", this.rdbCopy.Checked.ToString());
 			settings.SetValue("rdbMove", this.rdbMove.Checked.ToString());
 			settings.SetValue("chkJpeg", this.chkJpeg.Checked.ToString());
@@ -1042,7 +1042,7 @@ namespace A0 {
 		
 		private void LoadSettings(System.String path) {
 			if(System.IO.File.Exists(path)) {
-				A6.A6 settings = new A6.A6(path);
+				ConfigFiles.XmlConfigReader settings = new ConfigFiles.XmlConfigReader(path);
 				this.rdbCopy.Checked = (System.Boolean)settings.GetValue("rdbCopy", typeof(System.Boolean));
 				this.rdbMove.Checked = (System.Boolean)settings.GetValue("rdbMove", typeof(System.Boolean));
 				this.chkJpeg.Checked = (System.Boolean)settings.GetValue("chkJpeg", typeof(System.Boolean));
@@ -1110,7 +1110,12 @@ namespace A0 {
 			try {
 				System.Diagnostics.Process helpProcess = new System.Diagnostics.Process();
 				helpProcess.EnableRaisingEvents = false;
-				helpProcess.StartInfo.FileName = System.Windows.Forms.Application.StartupPath + "\\help\\index.htm";
+				helpProcess.StartInfo.FileName = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "help", "index.htm");
+				if(System.Environment.OSVersion.Platform == System.PlatformID.Unix) {
+					// Mono does not hand documents to the desktop's opener: ask xdg-open for the page
+					helpProcess.StartInfo.Arguments = "\"" + helpProcess.StartInfo.FileName + "\"";
+					helpProcess.StartInfo.FileName = "xdg-open";
+				}
 				helpProcess.Start();
 			} catch(System.Exception) {
 				System.Windows.Forms.MessageBox.Show("Couldn't open help file.");
@@ -1141,7 +1146,6 @@ namespace A0 {
 			while(this.processThread.IsAlive) {
 				;
 			}
-			this.lblResult.Text = "Processing finished.";
 			this.ProcessingEnded();
 		}
 		

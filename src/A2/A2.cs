@@ -1,0 +1,6 @@
+namespace A2 {
+	
+	public enum A2 {
+		DIRECTORY
+	}
+}
