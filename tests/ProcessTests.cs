@@ -30,16 +30,18 @@ namespace LivingImage.Tests {
 		public void CopyKeepsTheFolderStructureAndSkipsOtherFiles() {
 			using (A0.B0 form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
+				File.WriteAllText(In(dirs, "broken.jpg"), "not a picture");
 				Ui.Set(form, "chkRecurse", true);
 				Ui.Set(form, "chkPreserveFolders", true);
 				Ui.Process(form);
+				Assert.Contains("    File cannot be processed successfully!", Ui.Log(form));
 				Assert.Equal(File.ReadAllBytes(In(dirs, "pic1.jpg")), File.ReadAllBytes(Out(dirs, "pic1.jpg")));
 				Assert.True(File.Exists(Out(dirs, "pic2.png")));
 				Assert.True(File.Exists(Out(dirs, Path.Combine("sub", "pic3.gif"))));
 				Assert.False(File.Exists(Out(dirs, "notes.txt")));
 				Assert.True(File.Exists(In(dirs, "pic1.jpg")));
-				Assert.Equal(4, Ui.Get<ProgressBar>(form, "prgProcess").Value);
-				Assert.Equal("4 files processed!", Ui.Get<Label>(form, "lblResult").Text);
+				Assert.Equal(5, Ui.Get<ProgressBar>(form, "prgProcess").Value);
+				Assert.Equal("5 files processed!", Ui.Get<Label>(form, "lblResult").Text);
 
 				Ui.Set(form, "chkPreserveFolders", false);
 				Ui.Process(form);
@@ -107,7 +109,13 @@ namespace LivingImage.Tests {
 				Assert.Contains("    Resized to 640x480.", Ui.Log(form));
 
 				Ui.Set(form, "chkOverwrite", true);
+				Ui.Set(form, "chkResizeUseWidth", false);
+				Ui.Set(form, "numResizeHeight", 300);
+				Ui.Process(form);
+				Assert.Equal(new Size(400, 300), Ui.SizeOf(Out(dirs, "pic1.jpg")));
+
 				Ui.Set(form, "chkResizeProportional", false);
+				Ui.Set(form, "chkResizeUseWidth", true);
 				Ui.Set(form, "chkResizeUseHeight", false);
 				Ui.Set(form, "numResizeWidth", 800);
 				Ui.Process(form);

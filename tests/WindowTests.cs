@@ -67,7 +67,7 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void SavedSettingsAreListedAndRestored() {
-			string button = "btnOK";
+			string button = null;
 			string[] listed = null;
 			System.Collections.Generic.List<Form> dialogs = new System.Collections.Generic.List<Form>();
 			using (A0.B0 form = Ui.Start(f => {
@@ -99,13 +99,15 @@ namespace LivingImage.Tests {
 				choose(true);
 				string saved = options();
 				string file = Path.Combine(Application.StartupPath, "settings", "trip.xml");
-				File.Delete(file);
+				if (Directory.Exists(Path.GetDirectoryName(file))) Directory.Delete(Path.GetDirectoryName(file), true);
+				button = "btnCancel";
+				Ui.Click(form, "mnuLoadSettings");
+				Assert.Empty(listed);
 				Ui.Click(form, "mnuSaveSettings");
 				Assert.True(File.Exists(file));
 
 				choose(false);
 				string changed = options();
-				button = "btnCancel";
 				Ui.Click(form, "mnuLoadSettings");
 				Assert.Equal(changed, options());
 				button = "btnOK";

@@ -31,13 +31,13 @@ namespace A0 {
 			foreach (string filePath in filePaths) {
 				switch (System.IO.Path.GetExtension(filePath).ToLower()) {
 					case ".bmp": case ".jpg": case ".jpeg": case ".png": case ".gif": case ".tif": case ".tiff":
-						this.B3(filePath);
+						this.AddThumbnail(filePath);
 						break;
 				}
 			}
 		}
 		
-		private void B3(string filePath) {
+		private void AddThumbnail(string filePath) {
 			System.Drawing.Bitmap thumbnail;
 			try {
 				using (System.Drawing.Image image = System.Drawing.Image.FromFile(filePath)) {
