@@ -18,6 +18,7 @@ namespace LivingImage.Tests {
 			string stub = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../stubs/license_server.py"));
 			Process server = null;
 			DialogResult result = DialogResult.None;
+			bool stayedOpen = false;
 			using (A0.B0 form = Ui.Start(f => {
 				if (!(f is A1.B1)) return;
 				f.BeginInvoke((MethodInvoker) delegate {
@@ -27,7 +28,7 @@ namespace LivingImage.Tests {
 					server = Process.Start(new ProcessStartInfo("python3", "\"" + stub + "\" " + port) { UseShellExecute = false });
 					Ui.Until(() => { try { new TcpClient("127.0.0.1", port).Close(); return true; } catch (SocketException) { return false; } }, 10);
 					Ui.Click(f, "btnRegister");
-					Assert.True(f.Visible);
+					stayedOpen = f.Visible;
 					Ui.Click(f, "btnCancel");
 					result = f.DialogResult;
 				});
@@ -42,6 +43,7 @@ namespace LivingImage.Tests {
 				Assert.Equal(2, Ui.Messages.Count);
 				Assert.StartsWith("There was an error while activating your license.", Ui.Messages[0]);
 				Assert.StartsWith("A license could not be activated for that username and password.", Ui.Messages[1]);
+				Assert.True(stayedOpen);
 				Assert.Equal(DialogResult.Cancel, result);
 			}
 		}
