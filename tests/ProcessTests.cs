@@ -127,12 +127,17 @@ namespace LivingImage.Tests {
 		public void ConvertSavesInTheChosenFormatWithItsExtension() {
 			using (A0.B0 form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
+				// a TIFF written by another program, with tags that the TIFF encoder can't take over
+				File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "tagged.tif"), In(dirs, "pic4.tif"));
+				Ui.Set(form, "chkRecurse", true);
 				Ui.Set(form, "chkConvert", true);
 				Ui.Set(form, "chkOverwrite", true);
 				foreach (string[] c in new[] { new[] { "GIF", ".gif" }, new[] { "PNG", ".png" }, new[] { "BMP", ".bmp" }, new[] { "TIFF", ".tif" }, new[] { "JPEG", ".jpg" } }) {
 					Ui.Set(form, "cmbConvert", c[0]);
 					Ui.Process(form);
-					using (Image i = Image.FromFile(Out(dirs, "pic2" + c[1]))) Assert.Equal(c[0], new ImageFormatConverter().ConvertToString(i.RawFormat).ToUpper());
+					foreach (string name in new[] { "pic1", "pic2", "pic3", "pic4" })
+						using (Image i = Image.FromFile(Out(dirs, name + c[1]))) Assert.Equal(c[0], new ImageFormatConverter().ConvertToString(i.RawFormat).ToUpper());
+					Assert.Equal("5 files processed!", Ui.Get<Label>(form, "lblResult").Text);
 				}
 				long[] sizes = new long[2];
 				for (int i = 0; i < 2; i++) {

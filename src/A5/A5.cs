@@ -64,6 +64,9 @@ namespace A5 {
 		}
 		
 		public void B0(System.Drawing.Imaging.ImageFormat format) {
+			System.Drawing.Bitmap copy = new System.Drawing.Bitmap(this.image);
+			this.image.Dispose();
+			this.image = copy;
 			this.format = format;
 			if(format.Equals(System.Drawing.Imaging.ImageFormat.Jpeg)) {
 				this.extension = ".jpg";
