@@ -1131,6 +1131,8 @@ namespace A0 {
 		}
 		
 		private void btnProcess_Click(object sender, System.EventArgs e) {
+			this.btnCancel.Enabled = true;
+			this.btnProcess.Enabled = false;
 			this.processThread = new System.Threading.Thread(new System.Threading.ThreadStart(this.ProcessImages));
 			this.processThread.Start();
 			while(!this.processThread.IsAlive) {
@@ -1138,8 +1140,6 @@ namespace A0 {
 			}
 			this.watchThread = new System.Threading.Thread(new System.Threading.ThreadStart(WaitForProcessing));
 			this.watchThread.Start();
-			this.btnCancel.Enabled = true;
-			this.btnProcess.Enabled = false;
 		}
 		
 		private void WaitForProcessing() {

@@ -88,12 +88,13 @@ namespace LivingImage.Tests {
 				string[] dirs = Ui.Folders(form);
 				Ui.Image(In(dirs, "holiday.jpg"), 40, 30, ImageFormat.Jpeg);
 				Ui.Set(form, "chkNameFilter", true);
-				foreach (string[] c in new[] { new[] { "Contains", "pic", "pic1.jpg pic2.png" }, new[] { "Equals", "pic1", "pic1.jpg" }, new[] { "Equals", "PIC2.png", "pic2.png" } }) {
+				foreach (string[] c in new[] { new[] { "Contains", "pic", "pic1.jpg pic2.png" }, new[] { "Equals", "pic1", "pic1.jpg" }, new[] { "Equals", "none", "" }, new[] { "Equals", "PIC2.png", "pic2.png" } }) {
 					foreach (string f in Directory.GetFiles(dirs[1])) File.Delete(f);
 					Ui.Set(form, "cmbFilterType", c[0]);
 					Ui.Set(form, "txtNameFilter", c[1]);
 					Ui.Process(form);
 					Assert.Equal(c[2], string.Join(" ", Directory.GetFiles(dirs[1]).Select(Path.GetFileName).OrderBy(n => n)));
+					Assert.True(Ui.Get<Button>(form, "btnProcess").Enabled);
 				}
 			}
 		}
