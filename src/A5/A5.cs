@@ -64,9 +64,12 @@ namespace A5 {
 		}
 		
 		public void B0(System.Drawing.Imaging.ImageFormat format) {
-			System.Drawing.Bitmap copy = new System.Drawing.Bitmap(this.image);
-			this.image.Dispose();
-			this.image = copy;
+			if(!this.changed) {
+				// the image as loaded keeps its palette and tags, which not every encoder takes; R0 already drew a plain one
+				System.Drawing.Bitmap copy = new System.Drawing.Bitmap(this.image);
+				this.image.Dispose();
+				this.image = copy;
+			}
 			this.format = format;
 			if(format.Equals(System.Drawing.Imaging.ImageFormat.Jpeg)) {
 				this.extension = ".jpg";
