@@ -18,8 +18,8 @@ namespace ConfigFiles
 		{
 			xmldoc = new XmlDocument();
 
+			strFileName = "app.config";
 			Load();
-			strFileName = "";
 		}
 
 		public XmlConfigReader(string aFilePath)
@@ -111,6 +111,7 @@ namespace ConfigFiles
 			}
 			catch (Exception ex)
 			{
+				throw;
 			}            
 		}
 
@@ -184,7 +185,7 @@ namespace ConfigFiles
 			}
 			catch (Exception ex)
 			{
-				return string.Empty;
+				throw;
 			}
 		}
 
@@ -226,7 +227,8 @@ namespace ConfigFiles
 		/// </summary>
 		public bool DeleteValue(string key)
 		{
-			// key has changed, so reload and save the config file
+			// key has changed, so save the unsaved changes, reload and save the config file
+			Save();
 			Load();
 
 			try
