@@ -801,13 +801,21 @@ namespace A0 {
 				this.files = this.GetFiles(this.startDir, this.chkRecurse.Checked);
 				this.logForm.C0();
 				this.logForm.B0("Processing " + this.files.Count.ToString() + " files.");
-				this.prgProcess.Minimum = 0;
-				this.prgProcess.Maximum = this.files.Count;
-				this.prgProcess.Value = 0;
+				if(this.IsHandleCreated) {
+					this.BeginInvoke((System.Windows.Forms.MethodInvoker) delegate {
+						this.prgProcess.Minimum = 0;
+						this.prgProcess.Maximum = this.files.Count;
+						this.prgProcess.Value = 0;
+					});
+				}
 				int fileIndex = 0;
-				if(this.startDir != this.endDir) {
-					this.lblResult.Text = "Working...";
-					this.btnProcess.Enabled = false;
+				if(System.IO.Path.GetFullPath(this.startDir).TrimEnd(System.IO.Path.DirectorySeparatorChar) != System.IO.Path.GetFullPath(this.endDir).TrimEnd(System.IO.Path.DirectorySeparatorChar)) {
+					if(this.IsHandleCreated) {
+						this.BeginInvoke((System.Windows.Forms.MethodInvoker) delegate {
+							this.lblResult.Text = "Working...";
+							this.btnProcess.Enabled = false;
+						});
+					}
 					
 					foreach (string filePath in this.files) {
 						try {
@@ -887,7 +895,7 @@ namespace A0 {
 									this.logForm.B0("Renamed to " + image.A2() + ".", 1);
 								}
 								System.String relativePath = filePath.Replace(this.startDir, "");
-								System.String targetPath = (this.endDir + relativePath).Replace("\\", "\\\\");
+								System.String targetPath = System.IO.Path.Combine(this.endDir, relativePath.TrimStart(System.IO.Path.DirectorySeparatorChar)).Replace("\\", "\\\\");
 								A2.C2 target = new A2.C2(targetPath, A2.A2.DIRECTORY);
 								target.O2();
 								if(this.rdbMove.Checked) {
@@ -938,11 +946,19 @@ namespace A0 {
 							this.logForm.B0("" + ex.Message, 1);
 						} finally {
 							fileIndex++;
-							this.prgProcess.Value = fileIndex;
+							if(this.IsHandleCreated) {
+								this.BeginInvoke((System.Action<int>) delegate(int value) {
+									this.prgProcess.Value = value;
+								}, fileIndex);
+							}
 						}
 					}
-					this.btnProcess.Enabled = true;
-					this.lblResult.Text = this.files.Count.ToString() + " files processed!";
+					if(this.IsHandleCreated) {
+						this.BeginInvoke((System.Windows.Forms.MethodInvoker) delegate {
+							this.btnProcess.Enabled = true;
+							this.lblResult.Text = this.files.Count.ToString() + " files processed!";
+						});
+					}
 				} else {
 					System.Windows.Forms.MessageBox.Show("The origin and destination directories are the same. Plese remedy the problem before continuing.");
 				}
@@ -1123,7 +1139,11 @@ namespace A0 {
 		}
 		
 		protected override void Dispose(bool disposing) {
-			SaveSettings("_lastsettings.xml");
+			try {
+				SaveSettings("_lastsettings.xml");
+			} catch(System.Exception) {
+				// the program still closes when the last settings can't be written
+			}
 			if(disposing && this.components != null) {
 				this.components.Dispose();
 			}
@@ -1146,7 +1166,9 @@ namespace A0 {
 			while(this.processThread.IsAlive) {
 				;
 			}
-			this.ProcessingEnded();
+			if(this.IsHandleCreated) {
+				this.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.ProcessingEnded));
+			}
 		}
 		
 		private void btnCancel_Click(object sender, System.EventArgs e) {

@@ -31,9 +31,16 @@ namespace LivingImage.Tests {
 			using (A0.B0 form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				File.WriteAllText(In(dirs, "broken.jpg"), "not a picture");
+				// the buttons and the result are set on the window's own thread
+				bool offThread = false;
+				System.EventHandler note = delegate { offThread |= form.InvokeRequired; };
+				Ui.Get<Button>(form, "btnProcess").EnabledChanged += note;
+				Ui.Get<Button>(form, "btnCancel").EnabledChanged += note;
+				Ui.Get<Label>(form, "lblResult").TextChanged += note;
 				Ui.Set(form, "chkRecurse", true);
 				Ui.Set(form, "chkPreserveFolders", true);
 				Ui.Process(form);
+				Assert.False(offThread);
 				Assert.Contains("    File cannot be processed successfully!", Ui.Log(form));
 				Assert.Equal(File.ReadAllBytes(In(dirs, "pic1.jpg")), File.ReadAllBytes(Out(dirs, "pic1.jpg")));
 				Assert.True(File.Exists(Out(dirs, "pic2.png")));
@@ -42,6 +49,14 @@ namespace LivingImage.Tests {
 				Assert.True(File.Exists(In(dirs, "pic1.jpg")));
 				Assert.Equal(5, Ui.Get<ProgressBar>(form, "prgProcess").Value);
 				Assert.Equal("5 files processed!", Ui.Get<Label>(form, "lblResult").Text);
+
+				// an input folder typed with a separator at its end
+				Directory.Delete(dirs[1], true);
+				Directory.CreateDirectory(dirs[1]);
+				Ui.Set(form, "txtStartDir", dirs[0] + Path.DirectorySeparatorChar);
+				Ui.Process(form);
+				Assert.True(File.Exists(Out(dirs, "pic1.jpg")));
+				Assert.True(File.Exists(Out(dirs, Path.Combine("sub", "pic3.gif"))));
 
 				Ui.Set(form, "chkPreserveFolders", false);
 				Ui.Process(form);
@@ -66,6 +81,13 @@ namespace LivingImage.Tests {
 				Ui.Process(form);
 				Assert.Equal(new Size(1600, 1200), Ui.SizeOf(Out(dirs, "pic1.jpg")));
 				Assert.False(File.Exists(In(dirs, "pic1.jpg")));
+
+				// the output folder typed again with a separator at its end is the same folder
+				Ui.Set(form, "txtStartDir", dirs[1]);
+				Ui.Set(form, "txtEndDir", dirs[1] + Path.DirectorySeparatorChar);
+				Ui.Process(form);
+				Assert.Equal("The origin and destination directories are the same. Plese remedy the problem before continuing.", Ui.Messages.Last());
+				Assert.True(File.Exists(Out(dirs, "pic1.jpg")));
 			}
 		}
 

@@ -135,6 +135,14 @@ namespace LivingImage.Tests {
 			using (A0.B0 next = Ui.Start(null, false)) {
 				Assert.Equal("Trip", Ui.Get<TextBox>(next, "txtRenameBase").Text);
 			}
+
+			// where the last settings can't be written, closing the window still ends the program
+			File.Delete("_lastsettings.xml");
+			Directory.CreateDirectory("_lastsettings.xml");
+			form = Ui.Start(null, false);
+			form.Close();
+			Directory.Delete("_lastsettings.xml");
+			Assert.True(form.IsDisposed);
 		}
 
 		[Fact]
