@@ -801,21 +801,17 @@ namespace A0 {
 				this.files = this.GetFiles(this.startDir, this.chkRecurse.Checked);
 				this.logForm.C0();
 				this.logForm.B0("Processing " + this.files.Count.ToString() + " files.");
-				if(this.IsHandleCreated) {
-					this.BeginInvoke((System.Windows.Forms.MethodInvoker) delegate {
-						this.prgProcess.Minimum = 0;
-						this.prgProcess.Maximum = this.files.Count;
-						this.prgProcess.Value = 0;
-					});
-				}
+				this.OnWindowThread((System.Windows.Forms.MethodInvoker) delegate {
+					this.prgProcess.Minimum = 0;
+					this.prgProcess.Maximum = this.files.Count;
+					this.prgProcess.Value = 0;
+				});
 				int fileIndex = 0;
 				if(System.IO.Path.GetFullPath(this.startDir).TrimEnd(System.IO.Path.DirectorySeparatorChar) != System.IO.Path.GetFullPath(this.endDir).TrimEnd(System.IO.Path.DirectorySeparatorChar)) {
-					if(this.IsHandleCreated) {
-						this.BeginInvoke((System.Windows.Forms.MethodInvoker) delegate {
-							this.lblResult.Text = "Working...";
-							this.btnProcess.Enabled = false;
-						});
-					}
+					this.OnWindowThread((System.Windows.Forms.MethodInvoker) delegate {
+						this.lblResult.Text = "Working...";
+						this.btnProcess.Enabled = false;
+					});
 					
 					foreach (string filePath in this.files) {
 						try {
@@ -946,19 +942,15 @@ namespace A0 {
 							this.logForm.B0("" + ex.Message, 1);
 						} finally {
 							fileIndex++;
-							if(this.IsHandleCreated) {
-								this.BeginInvoke((System.Action<int>) delegate(int value) {
-									this.prgProcess.Value = value;
-								}, fileIndex);
-							}
+							this.OnWindowThread((System.Action<int>) delegate(int value) {
+								this.prgProcess.Value = value;
+							}, fileIndex);
 						}
 					}
-					if(this.IsHandleCreated) {
-						this.BeginInvoke((System.Windows.Forms.MethodInvoker) delegate {
-							this.btnProcess.Enabled = true;
-							this.lblResult.Text = this.files.Count.ToString() + " files processed!";
-						});
-					}
+					this.OnWindowThread((System.Windows.Forms.MethodInvoker) delegate {
+						this.btnProcess.Enabled = true;
+						this.lblResult.Text = this.files.Count.ToString() + " files processed!";
+					});
 				} else {
 					System.Windows.Forms.MessageBox.Show("The origin and destination directories are the same. Plese remedy the problem before continuing.");
 				}
@@ -1166,9 +1158,7 @@ namespace A0 {
 			while(this.processThread.IsAlive) {
 				;
 			}
-			if(this.IsHandleCreated) {
-				this.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.ProcessingEnded));
-			}
+			this.OnWindowThread(new System.Windows.Forms.MethodInvoker(this.ProcessingEnded));
 		}
 		
 		private void btnCancel_Click(object sender, System.EventArgs e) {
@@ -1177,6 +1167,13 @@ namespace A0 {
 			} catch {}
 			this.lblResult.Text = "Processing canceled.";
 			this.ProcessingEnded();
+		}
+		
+		// runs a change of the window on its own thread; once the window is closed, a run that goes on changes nothing
+		private void OnWindowThread(System.Delegate method, params object[] args) {
+			if(this.IsHandleCreated) {
+				this.BeginInvoke(method, args);
+			}
 		}
 		
 		private void ProcessingEnded() {
