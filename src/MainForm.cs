@@ -1,6 +1,6 @@
-namespace A0 {
+namespace LivingImage {
 	
-	public class B0 : System.Windows.Forms.Form {
+	public class MainForm : System.Windows.Forms.Form {
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.NumericUpDown numRenamePad;
 		private System.Windows.Forms.MenuItem mnuSaveSettings;
@@ -93,7 +93,7 @@ namespace A0 {
 		private string appName;
 		private string appVersion;
 		
-		public B0() {
+		public MainForm() {
 			appName = System.Reflection.Assembly.GetExecutingAssembly().GetName().Name;
 			appVersion = System.Reflection.Assembly.GetExecutingAssembly().GetName().Version.ToString();
 
@@ -132,7 +132,7 @@ namespace A0 {
 
 		private void InitializeComponent() {
 			this.components = new System.ComponentModel.Container();
-			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(B0));
+			System.Resources.ResourceManager resources = new System.Resources.ResourceManager(typeof(MainForm));
 			this.mnuShowLog = new System.Windows.Forms.MenuItem();
 			this.numResizeWidth = new System.Windows.Forms.NumericUpDown();
 			this.btnStartDir = new System.Windows.Forms.Button();
@@ -987,7 +987,7 @@ namespace A0 {
 		}
 		
 		private void SaveSettings_Click(object sender, System.EventArgs e) {
-			C0 dialog = new C0();
+			SaveSettingsForm dialog = new SaveSettingsForm();
 			dialog.ShowDialog((System.Windows.Forms.IWin32Window) this);
 			
 			if(dialog.DialogResult == System.Windows.Forms.DialogResult.OK) {
@@ -995,7 +995,7 @@ namespace A0 {
 					System.IO.Directory.CreateDirectory(this.settingsDir);
 				}
 				
-				SaveSettings(this.settingsDir + dialog.A2 + ".xml");
+				SaveSettings(this.settingsDir + dialog.SettingsName + ".xml");
 			}
 		}
 		
@@ -1041,7 +1041,7 @@ namespace A0 {
 		}
 		
 		private void LoadSettings_Click(object sender, System.EventArgs e) {
-			A0 dialog = new A0(this.settingsDir);
+			LoadSettingsForm dialog = new LoadSettingsForm(this.settingsDir);
 			dialog.ShowDialog((System.Windows.Forms.IWin32Window) this);
 			if(dialog.DialogResult == System.Windows.Forms.DialogResult.OK) {
 				LoadSettings(dialog.SelectedFilePath);
@@ -1094,9 +1094,9 @@ namespace A0 {
 		
 		private void ViewThumbnails(object sender, System.EventArgs e) {
 			if(System.IO.Directory.Exists(this.txtStartDir.Text)) {
-				D0 viewer = new D0(this.txtStartDir.Text, this.chkRecurse.Checked);
+				ThumbnailsForm viewer = new ThumbnailsForm(this.txtStartDir.Text, this.chkRecurse.Checked);
 				viewer.Show();
-				viewer.B3();
+				viewer.LoadThumbnails();
 			} else {
 				System.Windows.Forms.MessageBox.Show("The directory does not exist. Please choose another.");
 			}

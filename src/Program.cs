@@ -1,9 +1,9 @@
-namespace A0 {
+namespace LivingImage {
 	
 	public class Program {
 		[System.STAThread]
 		static void Main() {
-			System.Windows.Forms.Application.Run(new B0());
+			System.Windows.Forms.Application.Run(new MainForm());
 		}
 	}
 }

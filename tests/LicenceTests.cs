@@ -18,7 +18,7 @@ namespace LivingImage.Tests {
 				Console.WriteLine(string.Join("\n", Ui.Messages) + "\nform: " + f.Text);
 				if (f is A1.B1) Ui.Click(f, "btnCancel");
 			});
-			using (A0.B0 form = new A0.B0()) {
+			using (MainForm form = new MainForm()) {
 				Console.WriteLine(string.Join("\n", Ui.Messages) + "\nopened: " + form.Text);
 			}
 			return 0;

@@ -14,7 +14,7 @@ namespace LivingImage.Tests {
 		[Fact]
 		public void ChoosingAFolderPutsItsPathInTheTextBox() {
 			string dir = Ui.Temp();
-			using (A0.B0 form = Ui.Start(f => {
+			using (MainForm form = Ui.Start(f => {
 				if (f.GetType().Namespace != "System.Windows.Forms") return;
 				Button ok = f.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(c.Controls.Cast<Control>())).OfType<Button>().First(b => b.Text == "OK");
 				ok.PerformClick();
@@ -28,7 +28,7 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void CopyKeepsTheFolderStructureAndSkipsOtherFiles() {
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				File.WriteAllText(In(dirs, "broken.jpg"), "not a picture");
 				// the buttons and the result are set on the window's own thread
@@ -66,7 +66,7 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void MoveRemovesTheOriginalsAndReplacesOnlyWhenAskedTo() {
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				File.WriteAllText(Out(dirs, "pic1.jpg"), "older");
 				Ui.Set(form, "rdbMove", true);
@@ -93,7 +93,7 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void SimulateWritesAndDeletesNothing() {
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				Ui.Set(form, "rdbMove", true);
 				Ui.Set(form, "chkSimulate", true);
@@ -106,7 +106,7 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void TheFilenameFilterTakesOnlyMatchingFiles() {
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				Ui.Image(In(dirs, "holiday.jpg"), 40, 30, ImageFormat.Jpeg);
 				Ui.Set(form, "chkNameFilter", true);
@@ -123,7 +123,7 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void ResizeFitsWithinOrSetsExactly() {
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				Ui.Set(form, "chkResize", true);
 				Ui.Process(form);
@@ -148,7 +148,7 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void ConvertSavesInTheChosenFormatWithItsExtension() {
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				// a TIFF written by another program, with tags that the TIFF encoder can't take over
 				File.Copy(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "tagged.tif"), In(dirs, "pic4.tif"));
@@ -174,7 +174,7 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void RenameNumbersTheFiles() {
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				Ui.Set(form, "chkRename", true);
 				Ui.Process(form);
@@ -186,7 +186,7 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void ThumbnailsStandBesideEachCopy() {
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				Ui.Set(form, "chkThumbnails", true);
 				Ui.Process(form);
@@ -198,7 +198,7 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void CancelStopsTheRun() {
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				for (int i = 0; i < 200; i++) File.Copy(In(dirs, "pic1.jpg"), In(dirs, "copy" + i + ".jpg"));
 				Ui.Set(form, "chkResize", true);
@@ -216,7 +216,7 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void TheLogListsTheLastRunAndShowsAgainAfterClosing() {
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				Ui.Process(form);
 				Ui.Process(form);

@@ -48,10 +48,10 @@ namespace LivingImage.Tests {
 		}
 
 		// The main window as the program opens it, by default with the options of no earlier run.
-		public static A0.B0 Start(Action<Form> handler = null, bool fresh = true) {
+		public static MainForm Start(Action<Form> handler = null, bool fresh = true) {
 			if (fresh) File.Delete("_lastsettings.xml");
 			Watch(handler);
-			A0.B0 form = new A0.B0();
+			MainForm form = new MainForm();
 			form.Show();
 			return form;
 		}
@@ -80,7 +80,7 @@ namespace LivingImage.Tests {
 		}
 
 		// Process Images!!! and wait until the program says it has ended.
-		public static void Process(A0.B0 form) {
+		public static void Process(MainForm form) {
 			Click(form, "btnProcess");
 			Until(() => !Get<Thread>(form, "watchThread").IsAlive);
 		}
@@ -95,7 +95,7 @@ namespace LivingImage.Tests {
 			Application.DoEvents();
 		}
 
-		public static string[] Log(A0.B0 form) {
+		public static string[] Log(MainForm form) {
 			return Get<ListBox>(Get<A3.A3>(form, "logForm"), "lstLog").Items.Cast<string>().ToArray();
 		}
 
@@ -121,7 +121,7 @@ namespace LivingImage.Tests {
 		}
 
 		// An input folder of three images, one in a subfolder, and a text file; an empty output folder.
-		public static string[] Folders(A0.B0 form) {
+		public static string[] Folders(MainForm form) {
 			string dir = Temp(), input = Path.Combine(dir, "in"), output = Path.Combine(dir, "out");
 			Image(Path.Combine(input, "pic1.jpg"), 1600, 1200, ImageFormat.Jpeg);
 			Image(Path.Combine(input, "pic2.png"), 1200, 1600, ImageFormat.Png);

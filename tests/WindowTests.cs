@@ -19,7 +19,7 @@ namespace LivingImage.Tests {
 			Process server = null;
 			DialogResult result = DialogResult.None;
 			bool stayedOpen = false;
-			using (A0.B0 form = Ui.Start(f => {
+			using (MainForm form = Ui.Start(f => {
 				if (!(f is A1.B1)) return;
 				f.BeginInvoke((MethodInvoker) delegate {
 					Ui.Set(f, "txtUser", "alice");
@@ -50,12 +50,12 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void ViewThumbnailsShowsEachReadableImageOfTheInputFolder() {
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				string[] dirs = Ui.Folders(form);
 				File.WriteAllText(Path.Combine(dirs[0], "broken.png"), "not a picture");
 				foreach (string[] c in new[] { new[] { "btnViewThumbnails", "pic1.jpg pic2.png" }, new[] { "mnuViewThumbnails", "pic1.jpg pic2.png pic3.gif" } }) {
 					Ui.Click(form, c[0]);
-					A0.D0 viewer = Application.OpenForms.OfType<A0.D0>().Single();
+					ThumbnailsForm viewer = Application.OpenForms.OfType<ThumbnailsForm>().Single();
 					Assert.Equal(c[1], string.Join(" ", Ui.Get<FlowLayoutPanel>(viewer, "pnlThumbnails").Controls.Cast<Control>().Select(p => p.Controls.OfType<Label>().Single().Text)));
 					viewer.Close();
 					Ui.Set(form, "chkRecurse", true);
@@ -72,12 +72,12 @@ namespace LivingImage.Tests {
 			string button = null;
 			string[] listed = null;
 			System.Collections.Generic.List<Form> dialogs = new System.Collections.Generic.List<Form>();
-			using (A0.B0 form = Ui.Start(f => {
+			using (MainForm form = Ui.Start(f => {
 				dialogs.Add(f);
-				if (f is A0.C0) {
+				if (f is SaveSettingsForm) {
 					Ui.Set(f, "txtName", "trip");
 					Ui.Click(f, "btnOK");
-				} else if (f is A0.A0) {
+				} else if (f is LoadSettingsForm) {
 					ListBox list = Ui.Get<ListBox>(f, "lstSettings");
 					listed = list.Items.Cast<string>().ToArray();
 					list.SelectedItem = "trip";
@@ -124,15 +124,15 @@ namespace LivingImage.Tests {
 
 		[Fact]
 		public void ExitWritesTheLastSettingsThatTheNextStartRestores() {
-			A0.B0 form = Ui.Start(f => {
-				if (!(f is A0.B0)) return;
+			MainForm form = Ui.Start(f => {
+				if (!(f is MainForm)) return;
 				Ui.Set(f, "txtRenameBase", "Trip");
 				Ui.Click(f, "mnuExit");
 			});
 			Application.Run(form);
 			Assert.True(form.IsDisposed);
 			Assert.True(File.Exists("_lastsettings.xml"));
-			using (A0.B0 next = Ui.Start(null, false)) {
+			using (MainForm next = Ui.Start(null, false)) {
 				Assert.Equal("Trip", Ui.Get<TextBox>(next, "txtRenameBase").Text);
 			}
 
@@ -148,7 +148,7 @@ namespace LivingImage.Tests {
 		[Fact]
 		public void AboutShowsTheNameAndVersion() {
 			string shown = null;
-			using (A0.B0 form = Ui.Start(f => {
+			using (MainForm form = Ui.Start(f => {
 				if (!(f is A4.F4)) return;
 				shown = string.Join(" ", f.Controls.OfType<Label>().Select(l => l.Text));
 				Ui.Click(f, "btnOK");
@@ -164,7 +164,7 @@ namespace LivingImage.Tests {
 			File.WriteAllText(Path.Combine(dir, "xdg-open"), "#!/bin/sh\necho \"$1\" > '" + opened + "'\n");
 			Process.Start("chmod", "+x " + Path.Combine(dir, "xdg-open")).WaitForExit();
 			Environment.SetEnvironmentVariable("PATH", dir + ":" + Environment.GetEnvironmentVariable("PATH"));
-			using (A0.B0 form = Ui.Start()) {
+			using (MainForm form = Ui.Start()) {
 				Ui.Click(form, "mnuHelpContents");
 				Ui.Until(() => File.Exists(opened), 10);
 				string page = File.ReadAllText(opened).Trim();

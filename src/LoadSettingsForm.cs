@@ -1,12 +1,12 @@
-namespace A0 {
+namespace LivingImage {
 	
-	public class A0 : System.Windows.Forms.Form {
+	public class LoadSettingsForm : System.Windows.Forms.Form {
 		private System.Windows.Forms.ListBox lstSettings;
 		private System.Windows.Forms.Button btnOK;
 		private System.Windows.Forms.Button btnCancel;
 		private string settingsDir;
 		
-		public A0(string settingsDir) {
+		public LoadSettingsForm(string settingsDir) {
 			InitializeComponent();
 			this.settingsDir = settingsDir;
 			if(System.IO.Directory.Exists(settingsDir)) {
@@ -45,7 +45,7 @@ namespace A0 {
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.Name = "A0";
+			this.Name = "LoadSettingsForm";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Load Settings";
 			this.ResumeLayout(false);

@@ -1,11 +1,11 @@
-namespace A0 {
+namespace LivingImage {
 	
-	public class D0 : System.Windows.Forms.Form {
+	public class ThumbnailsForm : System.Windows.Forms.Form {
 		private System.Windows.Forms.FlowLayoutPanel pnlThumbnails;
 		private string folder;
 		private bool recursive;
 		
-		public D0(string folder, bool recursive) {
+		public ThumbnailsForm(string folder, bool recursive) {
 			InitializeComponent();
 			this.folder = folder;
 			this.recursive = recursive;
@@ -20,11 +20,11 @@ namespace A0 {
 			this.pnlThumbnails.Name = "pnlThumbnails";
 			this.ClientSize = new System.Drawing.Size(560, 400);
 			this.Controls.Add(this.pnlThumbnails);
-			this.Name = "D0";
+			this.Name = "ThumbnailsForm";
 			this.ResumeLayout(false);
 		}
 		
-		public void B3() {
+		public void LoadThumbnails() {
 			System.IO.SearchOption searchOption = this.recursive ? System.IO.SearchOption.AllDirectories : System.IO.SearchOption.TopDirectoryOnly;
 			string[] filePaths = System.IO.Directory.GetFiles(this.folder, "*", searchOption);
 			System.Array.Sort(filePaths);

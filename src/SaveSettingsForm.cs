@@ -1,12 +1,12 @@
-namespace A0 {
+namespace LivingImage {
 	
-	public class C0 : System.Windows.Forms.Form {
+	public class SaveSettingsForm : System.Windows.Forms.Form {
 		private System.Windows.Forms.Label lblName;
 		private System.Windows.Forms.TextBox txtName;
 		private System.Windows.Forms.Button btnOK;
 		private System.Windows.Forms.Button btnCancel;
 		
-		public C0() {
+		public SaveSettingsForm() {
 			InitializeComponent();
 		}
 		
@@ -44,13 +44,13 @@ namespace A0 {
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.Name = "C0";
+			this.Name = "SaveSettingsForm";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.Text = "Save Settings";
 			this.ResumeLayout(false);
 		}
 		
-		public string A2 {
+		public string SettingsName {
 			get {
 				return this.txtName.Text;
 			}
