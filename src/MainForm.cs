@@ -85,7 +85,7 @@ namespace LivingImage {
 		private string startDir;
 		private string endDir;
 		private System.Collections.ArrayList files;
-		private A3.A3 logForm;
+		private LogForm logForm;
 		private string settingsDir;
 		private System.Threading.Thread processThread;
 		private System.Threading.Thread watchThread;
@@ -103,7 +103,7 @@ namespace LivingImage {
 			cmbFilterType.SelectedIndex = 0;
 			cmbConvert.SelectedIndex = 0;
 			settingsDir = System.IO.Path.Combine(System.Windows.Forms.Application.StartupPath, "settings") + System.IO.Path.DirectorySeparatorChar;
-			logForm = new A3.A3();
+			logForm = new LogForm();
 
 			global::A0.E0 license = new global::A0.E0();
 			license.L2();
@@ -799,8 +799,8 @@ namespace LivingImage {
 			if(System.IO.Directory.Exists(this.startDir) && System.IO.Directory.Exists(this.endDir)) {
 				this.files.Clear();
 				this.files = this.GetFiles(this.startDir, this.chkRecurse.Checked);
-				this.logForm.C0();
-				this.logForm.B0("Processing " + this.files.Count.ToString() + " files.");
+				this.logForm.Clear();
+				this.logForm.AddLine("Processing " + this.files.Count.ToString() + " files.");
 				this.OnWindowThread((System.Windows.Forms.MethodInvoker) delegate {
 					this.prgProcess.Minimum = 0;
 					this.prgProcess.Maximum = this.files.Count;
@@ -815,7 +815,7 @@ namespace LivingImage {
 					
 					foreach (string filePath in this.files) {
 						try {
-							this.logForm.B0(filePath);
+							this.logForm.AddLine(filePath);
 							System.String[] pathParts = filePath.Split(System.IO.Path.DirectorySeparatorChar);
 							System.String fileName = pathParts[pathParts.Length - 1];
 							System.String[] nameParts = fileName.Split('.');
@@ -865,7 +865,7 @@ namespace LivingImage {
 									} else {
 										image.R0(width, height);
 									}
-									this.logForm.B0(image.I0(), 1);
+									this.logForm.AddLine(image.I0(), 1);
 								}
 								if(this.chkConvert.Checked) {
 									if(this.cmbConvert.SelectedItem.ToString() == "JPEG") {
@@ -884,11 +884,11 @@ namespace LivingImage {
 									if(this.cmbConvert.SelectedItem.ToString() == "TIFF") {
 										image.B0(System.Drawing.Imaging.ImageFormat.Tiff);
 									}
-									this.logForm.B0(image.I0(), 1);
+									this.logForm.AddLine(image.I0(), 1);
 								}
 								if(this.chkRename.Checked) {
 									image.B2(this.txtRenameBase.Text + this.PadNumber(fileIndex, System.Convert.ToInt32(this.numRenamePad.Value)));
-									this.logForm.B0("Renamed to " + image.A2() + ".", 1);
+									this.logForm.AddLine("Renamed to " + image.A2() + ".", 1);
 								}
 								System.String relativePath = filePath.Replace(this.startDir, "");
 								System.String targetPath = System.IO.Path.Combine(this.endDir, relativePath.TrimStart(System.IO.Path.DirectorySeparatorChar)).Replace("\\", "\\\\");
@@ -928,18 +928,18 @@ namespace LivingImage {
 									} else {
 										image.M0(this.endDir, this.chkOverwrite.Checked);
 									}
-									this.logForm.B0("Thumbnail created.", 1);
+									this.logForm.AddLine("Thumbnail created.", 1);
 								}
-								this.logForm.B0(image.I0(), 1);
+								this.logForm.AddLine(image.I0(), 1);
 								image.S0();
 								image = null;
 								System.GC.Collect(System.GC.MaxGeneration);
 							} else {
-								this.logForm.B0("File is skipped because it is not one of the selected types, or it was filtered out by filename.", 1);
+								this.logForm.AddLine("File is skipped because it is not one of the selected types, or it was filtered out by filename.", 1);
 							}
 						} catch(System.Exception ex) {
-							this.logForm.B0("File cannot be processed successfully!", 1);
-							this.logForm.B0("" + ex.Message, 1);
+							this.logForm.AddLine("File cannot be processed successfully!", 1);
+							this.logForm.AddLine("" + ex.Message, 1);
 						} finally {
 							fileIndex++;
 							this.OnWindowThread((System.Action<int>) delegate(int value) {

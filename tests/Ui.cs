@@ -96,7 +96,7 @@ namespace LivingImage.Tests {
 		}
 
 		public static string[] Log(MainForm form) {
-			return Get<ListBox>(Get<A3.A3>(form, "logForm"), "lstLog").Items.Cast<string>().ToArray();
+			return Get<ListBox>(Get<LogForm>(form, "logForm"), "lstLog").Items.Cast<string>().ToArray();
 		}
 
 		public static string Temp() {

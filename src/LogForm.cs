@@ -1,9 +1,9 @@
-namespace A3 {
+namespace LivingImage {
 	
-	public class A3 : System.Windows.Forms.Form {
+	public class LogForm : System.Windows.Forms.Form {
 		private System.Windows.Forms.ListBox lstLog;
 		
-		public A3() {
+		public LogForm() {
 			InitializeComponent();
 			this.CreateHandle();
 		}
@@ -18,27 +18,27 @@ namespace A3 {
 			this.lstLog.TabIndex = 0;
 			this.ClientSize = new System.Drawing.Size(560, 320);
 			this.Controls.Add(this.lstLog);
-			this.Name = "A3";
+			this.Name = "LogForm";
 			this.Text = "Execution Log";
-			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.A3_FormClosing);
+			this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.LogForm_FormClosing);
 			this.ResumeLayout(false);
 		}
 		
-		public void C0() {
+		public void Clear() {
 			if(this.InvokeRequired) {
-				this.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.C0));
+				this.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.Clear));
 			} else {
 				this.lstLog.Items.Clear();
 			}
 		}
 		
-		public void B0(string text) {
-			this.B0(text, 0);
+		public void AddLine(string text) {
+			this.AddLine(text, 0);
 		}
 		
-		public void B0(string text, int level) {
+		public void AddLine(string text, int level) {
 			if(this.InvokeRequired) {
-				this.BeginInvoke(new System.Action<string, int>(this.B0), text, level);
+				this.BeginInvoke(new System.Action<string, int>(this.AddLine), text, level);
 			} else {
 				this.lstLog.Items.Add(new System.String(' ', level * 4) + text);
 			}
@@ -52,7 +52,7 @@ namespace A3 {
 			}
 		}
 		
-		private void A3_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
+		private void LogForm_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e) {
 			if(e.CloseReason == System.Windows.Forms.CloseReason.UserClosing) {
 				e.Cancel = true;
 				this.Hide();
