@@ -1103,7 +1103,7 @@ namespace LivingImage {
 		}
 		
 		private void mnuAboutProgram_Click(object sender, System.EventArgs e) {
-			A4.F4 about = new A4.F4(this.appName, this.appVersion);
+			AboutForm about = new AboutForm(this.appName, this.appVersion);
 			about.ShowDialog();
 		}
 		

@@ -149,7 +149,7 @@ namespace LivingImage.Tests {
 		public void AboutShowsTheNameAndVersion() {
 			string shown = null;
 			using (MainForm form = Ui.Start(f => {
-				if (!(f is A4.F4)) return;
+				if (!(f is AboutForm)) return;
 				shown = string.Join(" ", f.Controls.OfType<Label>().Select(l => l.Text));
 				Ui.Click(f, "btnOK");
 			})) {

@@ -1,12 +1,12 @@
-namespace A4 {
+namespace LivingImage {
 	
-	public class F4 : System.Windows.Forms.Form {
+	public class AboutForm : System.Windows.Forms.Form {
 		private System.Windows.Forms.Label lblName;
 		private System.Windows.Forms.Label lblVersion;
 		private System.Windows.Forms.Label lblCopyright;
 		private System.Windows.Forms.Button btnOK;
 		
-		public F4(string appName, string appVersion) {
+		public AboutForm(string appName, string appVersion) {
 			InitializeComponent();
 			this.lblName.Text = appName;
 			this.lblVersion.Text = "Version " + appVersion;
@@ -45,7 +45,7 @@ namespace A4 {
 			this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
 			this.MaximizeBox = false;
 			this.MinimizeBox = false;
-			this.Name = "F4";
+			this.Name = "AboutForm";
 			this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
 			this.ResumeLayout(false);
 		}
