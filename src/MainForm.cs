@@ -848,9 +848,9 @@ namespace LivingImage {
 								}
 							}
 							if(extensions.Contains(nameParts[nameParts.Length - 1].ToLower()) && include == true) {
-								A5.A5 image = new A5.A5(filePath);
-								image.F0(this.chkSimulate.Checked);
-								image.H0(this.chkOverwrite.Checked);
+								ImageFile image = new ImageFile(filePath);
+								image.SetSimulate(this.chkSimulate.Checked);
+								image.SetOverwrite(this.chkOverwrite.Checked);
 								if(this.chkResize.Checked) {
 									System.Int32 width = 0;
 									if(this.chkResizeUseWidth.Checked) {
@@ -861,34 +861,34 @@ namespace LivingImage {
 										height = System.Convert.ToInt32(this.numResizeHeight.Value);
 									}
 									if(this.chkResizeProportional.Checked) {
-										image.O0(width, height);
+										image.ResizeProportionally(width, height);
 									} else {
-										image.R0(width, height);
+										image.Resize(width, height);
 									}
-									this.logForm.AddLine(image.I0(), 1);
+									this.logForm.AddLine(image.GetMessage(), 1);
 								}
 								if(this.chkConvert.Checked) {
 									if(this.cmbConvert.SelectedItem.ToString() == "JPEG") {
-										image.D0(System.Convert.ToInt32(this.numCompression.Value));
-										image.B0(System.Drawing.Imaging.ImageFormat.Jpeg);
+										image.SetQuality(System.Convert.ToInt32(this.numCompression.Value));
+										image.Convert(System.Drawing.Imaging.ImageFormat.Jpeg);
 									}
 									if(this.cmbConvert.SelectedItem.ToString() == "GIF") {
-										image.B0(System.Drawing.Imaging.ImageFormat.Gif);
+										image.Convert(System.Drawing.Imaging.ImageFormat.Gif);
 									}
 									if(this.cmbConvert.SelectedItem.ToString() == "PNG") {
-										image.B0(System.Drawing.Imaging.ImageFormat.Png);
+										image.Convert(System.Drawing.Imaging.ImageFormat.Png);
 									}
 									if(this.cmbConvert.SelectedItem.ToString() == "BMP") {
-										image.B0(System.Drawing.Imaging.ImageFormat.Bmp);
+										image.Convert(System.Drawing.Imaging.ImageFormat.Bmp);
 									}
 									if(this.cmbConvert.SelectedItem.ToString() == "TIFF") {
-										image.B0(System.Drawing.Imaging.ImageFormat.Tiff);
+										image.Convert(System.Drawing.Imaging.ImageFormat.Tiff);
 									}
-									this.logForm.AddLine(image.I0(), 1);
+									this.logForm.AddLine(image.GetMessage(), 1);
 								}
 								if(this.chkRename.Checked) {
-									image.B2(this.txtRenameBase.Text + this.PadNumber(fileIndex, System.Convert.ToInt32(this.numRenamePad.Value)));
-									this.logForm.AddLine("Renamed to " + image.A2() + ".", 1);
+									image.SetName(this.txtRenameBase.Text + this.PadNumber(fileIndex, System.Convert.ToInt32(this.numRenamePad.Value)));
+									this.logForm.AddLine("Renamed to " + image.GetName() + ".", 1);
 								}
 								System.String relativePath = filePath.Replace(this.startDir, "");
 								System.String targetPath = System.IO.Path.Combine(this.endDir, relativePath.TrimStart(System.IO.Path.DirectorySeparatorChar)).Replace("\\", "\\\\");
@@ -899,39 +899,39 @@ namespace LivingImage {
 										if(!System.IO.Directory.Exists(target.H2())) {
 											System.IO.Directory.CreateDirectory(target.H2());
 										}
-										image.N0(target.H2(), this.chkOverwrite.Checked);
+										image.MoveTo(target.H2(), this.chkOverwrite.Checked);
 									} else {
-										image.N0(this.endDir, this.chkOverwrite.Checked);
+										image.MoveTo(this.endDir, this.chkOverwrite.Checked);
 									}
 								} else {
 									if(this.chkPreserveFolders.Checked) {
 										if(!System.IO.Directory.Exists(target.H2())) {
 											System.IO.Directory.CreateDirectory(target.H2());
 										}
-										image.M0(target.H2(), this.chkOverwrite.Checked);
+										image.CopyTo(target.H2(), this.chkOverwrite.Checked);
 									} else {
-										image.M0(this.endDir, this.chkOverwrite.Checked);
+										image.CopyTo(this.endDir, this.chkOverwrite.Checked);
 									}
 								}
 								if(this.chkThumbnails.Checked) {
-									image.B2(image.A2() + "_tn");
+									image.SetName(image.GetName() + "_tn");
 									if(this.chkThumbProportional.Checked) {
-										image.O0(System.Convert.ToInt32(this.numThumbX.Value), System.Convert.ToInt32(this.numThumbY.Value));
+										image.ResizeProportionally(System.Convert.ToInt32(this.numThumbX.Value), System.Convert.ToInt32(this.numThumbY.Value));
 									} else {
-										image.R0(System.Convert.ToInt32(this.numThumbX.Value), System.Convert.ToInt32(this.numThumbY.Value));
+										image.Resize(System.Convert.ToInt32(this.numThumbX.Value), System.Convert.ToInt32(this.numThumbY.Value));
 									}
 									if(this.chkPreserveFolders.Checked) {
 										if(!System.IO.Directory.Exists(target.H2())) {
 											System.IO.Directory.CreateDirectory(target.H2());
 										}
-										image.M0(target.H2(), this.chkOverwrite.Checked);
+										image.CopyTo(target.H2(), this.chkOverwrite.Checked);
 									} else {
-										image.M0(this.endDir, this.chkOverwrite.Checked);
+										image.CopyTo(this.endDir, this.chkOverwrite.Checked);
 									}
 									this.logForm.AddLine("Thumbnail created.", 1);
 								}
-								this.logForm.AddLine(image.I0(), 1);
-								image.S0();
+								this.logForm.AddLine(image.GetMessage(), 1);
+								image.Close();
 								image = null;
 								System.GC.Collect(System.GC.MaxGeneration);
 							} else {

@@ -1,6 +1,6 @@
-namespace A5 {
+namespace LivingImage {
 	
-	public class A5 {
+	public class ImageFile {
 		private string filePath;
 		private byte[] data;
 		private System.Drawing.Image image;
@@ -13,7 +13,7 @@ namespace A5 {
 		private int quality = 70;
 		private string message = "";
 		
-		public A5(string filePath) {
+		public ImageFile(string filePath) {
 			this.filePath = filePath;
 			this.data = System.IO.File.ReadAllBytes(filePath);
 			this.image = System.Drawing.Image.FromStream(new System.IO.MemoryStream(this.data));
@@ -22,15 +22,15 @@ namespace A5 {
 			this.name = System.IO.Path.GetFileNameWithoutExtension(filePath);
 		}
 		
-		public void F0(bool simulate) {
+		public void SetSimulate(bool simulate) {
 			this.simulate = simulate;
 		}
 		
-		public void H0(bool overwrite) {
+		public void SetOverwrite(bool overwrite) {
 			this.overwrite = overwrite;
 		}
 		
-		public void O0(int width, int height) {
+		public void ResizeProportionally(int width, int height) {
 			double scale = 1;
 			if(width > 0) {
 				scale = (double) width / this.image.Width;
@@ -38,10 +38,10 @@ namespace A5 {
 			if(height > 0 && (width <= 0 || (double) height / this.image.Height < scale)) {
 				scale = (double) height / this.image.Height;
 			}
-			this.R0((int) System.Math.Round(this.image.Width * scale), (int) System.Math.Round(this.image.Height * scale));
+			this.Resize((int) System.Math.Round(this.image.Width * scale), (int) System.Math.Round(this.image.Height * scale));
 		}
 		
-		public void R0(int width, int height) {
+		public void Resize(int width, int height) {
 			if(width <= 0) {
 				width = this.image.Width;
 			}
@@ -59,13 +59,13 @@ namespace A5 {
 			this.message = "Resized to " + width + "x" + height + ".";
 		}
 		
-		public void D0(int level) {
+		public void SetQuality(int level) {
 			this.quality = level;
 		}
 		
-		public void B0(System.Drawing.Imaging.ImageFormat format) {
+		public void Convert(System.Drawing.Imaging.ImageFormat format) {
 			if(!this.changed) {
-				// the image as loaded keeps its palette and tags, which not every encoder takes; R0 already drew a plain one
+				// the image as loaded keeps its palette and tags, which not every encoder takes; Resize already drew a plain one
 				System.Drawing.Bitmap copy = new System.Drawing.Bitmap(this.image);
 				this.image.Dispose();
 				this.image = copy;
@@ -86,35 +86,35 @@ namespace A5 {
 			this.message = "Converted to " + this.extension.Substring(1).ToUpper() + ".";
 		}
 		
-		public void B2(string name) {
+		public void SetName(string name) {
 			this.name = name;
 		}
 		
-		public string A2() {
+		public string GetName() {
 			return this.name;
 		}
 		
-		public void M0(string folder, bool overwrite) {
+		public void CopyTo(string folder, bool overwrite) {
 			this.Write(folder, overwrite, "Copied to ", "Would copy to ");
 		}
 		
-		public void N0(string folder, bool overwrite) {
+		public void MoveTo(string folder, bool overwrite) {
 			if(this.Write(folder, overwrite, "Moved to ", "Would move to ")) {
 				System.IO.File.Delete(this.filePath);
 			}
 		}
 		
-		public string I0() {
+		public string GetMessage() {
 			return this.message;
 		}
 		
-		public void S0() {
+		public void Close() {
 			this.image.Dispose();
 			this.data = null;
 		}
 		
 		private bool Write(string folder, bool overwrite, string done, string simulated) {
-			this.H0(overwrite);
+			this.SetOverwrite(overwrite);
 			string target = System.IO.Path.Combine(folder, this.name + this.extension);
 			if(System.IO.File.Exists(target) && !this.overwrite) {
 				this.message = "Skipped: " + target + " exists.";
