@@ -892,23 +892,23 @@ namespace LivingImage {
 								}
 								System.String relativePath = filePath.Replace(this.startDir, "");
 								System.String targetPath = System.IO.Path.Combine(this.endDir, relativePath.TrimStart(System.IO.Path.DirectorySeparatorChar)).Replace("\\", "\\\\");
-								A2.C2 target = new A2.C2(targetPath, A2.A2.DIRECTORY);
-								target.O2();
+								PathInfo target = new PathInfo(targetPath, PathPart.DIRECTORY);
+								target.FindDirectory();
 								if(this.rdbMove.Checked) {
 									if(this.chkPreserveFolders.Checked) {
-										if(!System.IO.Directory.Exists(target.H2())) {
-											System.IO.Directory.CreateDirectory(target.H2());
+										if(!System.IO.Directory.Exists(target.GetDirectory())) {
+											System.IO.Directory.CreateDirectory(target.GetDirectory());
 										}
-										image.MoveTo(target.H2(), this.chkOverwrite.Checked);
+										image.MoveTo(target.GetDirectory(), this.chkOverwrite.Checked);
 									} else {
 										image.MoveTo(this.endDir, this.chkOverwrite.Checked);
 									}
 								} else {
 									if(this.chkPreserveFolders.Checked) {
-										if(!System.IO.Directory.Exists(target.H2())) {
-											System.IO.Directory.CreateDirectory(target.H2());
+										if(!System.IO.Directory.Exists(target.GetDirectory())) {
+											System.IO.Directory.CreateDirectory(target.GetDirectory());
 										}
-										image.CopyTo(target.H2(), this.chkOverwrite.Checked);
+										image.CopyTo(target.GetDirectory(), this.chkOverwrite.Checked);
 									} else {
 										image.CopyTo(this.endDir, this.chkOverwrite.Checked);
 									}
@@ -921,10 +921,10 @@ namespace LivingImage {
 										image.Resize(System.Convert.ToInt32(this.numThumbX.Value), System.Convert.ToInt32(this.numThumbY.Value));
 									}
 									if(this.chkPreserveFolders.Checked) {
-										if(!System.IO.Directory.Exists(target.H2())) {
-											System.IO.Directory.CreateDirectory(target.H2());
+										if(!System.IO.Directory.Exists(target.GetDirectory())) {
+											System.IO.Directory.CreateDirectory(target.GetDirectory());
 										}
-										image.CopyTo(target.H2(), this.chkOverwrite.Checked);
+										image.CopyTo(target.GetDirectory(), this.chkOverwrite.Checked);
 									} else {
 										image.CopyTo(this.endDir, this.chkOverwrite.Checked);
 									}

@@ -1,18 +1,18 @@
-namespace A2 {
+namespace LivingImage {
 	
-	public class C2 {
+	public class PathInfo {
 		private string path;
 		private string directory;
 		
-		public C2(string path, A2 kind) {
+		public PathInfo(string path, PathPart kind) {
 			this.path = path.Replace("\\\\", "\\");
 		}
 		
-		public void O2() {
+		public void FindDirectory() {
 			this.directory = System.IO.Path.GetDirectoryName(this.path);
 		}
 		
-		public string H2() {
+		public string GetDirectory() {
 			return this.directory;
 		}
 	}

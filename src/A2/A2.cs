@@ -1,6 +1,0 @@
-namespace A2 {
-	
-	public enum A2 {
-		DIRECTORY
-	}
-}

@@ -1,0 +1,6 @@
+namespace LivingImage {
+	
+	public enum PathPart {
+		DIRECTORY
+	}
+}
