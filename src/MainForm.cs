@@ -939,7 +939,7 @@ namespace LivingImage {
 							}
 						} catch(System.Exception ex) {
 							this.logForm.AddLine("File cannot be processed successfully!", 1);
-							this.logForm.AddLine("" + ex.Message, 1);
+							this.logForm.AddLine(ex.Message, 1);
 						} finally {
 							fileIndex++;
 							this.OnWindowThread((System.Action<int>) delegate(int value) {
@@ -988,7 +988,7 @@ namespace LivingImage {
 		
 		private void SaveSettings_Click(object sender, System.EventArgs e) {
 			SaveSettingsForm dialog = new SaveSettingsForm();
-			dialog.ShowDialog((System.Windows.Forms.IWin32Window) this);
+			dialog.ShowDialog(this);
 			
 			if(dialog.DialogResult == System.Windows.Forms.DialogResult.OK) {
 				if(!System.IO.Directory.Exists(this.settingsDir)) {
@@ -1042,7 +1042,7 @@ namespace LivingImage {
 		
 		private void LoadSettings_Click(object sender, System.EventArgs e) {
 			LoadSettingsForm dialog = new LoadSettingsForm(this.settingsDir);
-			dialog.ShowDialog((System.Windows.Forms.IWin32Window) this);
+			dialog.ShowDialog(this);
 			if(dialog.DialogResult == System.Windows.Forms.DialogResult.OK) {
 				LoadSettings(dialog.SelectedFilePath);
 			}

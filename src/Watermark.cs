@@ -14,8 +14,7 @@ namespace Aspose.Obfuscator
         {
             get
             {
-                System.String result = this.mymessage;
-                return result;
+                return this.mymessage;
             }
             set
             {

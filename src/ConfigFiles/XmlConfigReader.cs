@@ -109,7 +109,7 @@ namespace ConfigFiles
 				writer.Flush();
 				writer.Close();
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				throw;
 			}            
@@ -183,7 +183,7 @@ namespace ConfigFiles
 					return Convert.ToString(val);
 				}
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				throw;
 			}
@@ -216,7 +216,7 @@ namespace ConfigFiles
 
 				return true;
 			}
-			catch (Exception ex)
+			catch (Exception)
 			{
 				return false;
 			}
