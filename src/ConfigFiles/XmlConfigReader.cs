@@ -101,18 +101,11 @@ namespace ConfigFiles
 			{
 				return;
 			}
-			try
-			{
-				XmlTextWriter writer = new XmlTextWriter(strFileName, null);
-				writer.Formatting = Formatting.Indented;
-				xmldoc.WriteTo(writer);
-				writer.Flush();
-				writer.Close();
-			}
-			catch (Exception)
-			{
-				throw;
-			}            
+			XmlTextWriter writer = new XmlTextWriter(strFileName, null);
+			writer.Formatting = Formatting.Indented;
+			xmldoc.WriteTo(writer);
+			writer.Flush();
+			writer.Close();
 		}
 
 		public virtual void Close()
@@ -142,50 +135,43 @@ namespace ConfigFiles
 		public virtual object GetValue(string key, System.Type sType)
 		{
 			object val = string.Empty;
-			try
+			xmlnode = xmldoc.DocumentElement;
+			XmlElement node = (XmlElement)xmlnode.SelectSingleNode("setting[@key='" + key + "']");
+			if (node != null)
 			{
-				xmlnode = xmldoc.DocumentElement;
-				XmlElement node = (XmlElement)xmlnode.SelectSingleNode("setting[@key='" + key + "']");
-				if (node != null)
-				{
-					val = node.GetAttribute("value");
-				}
+				val = node.GetAttribute("value");
+			}
 
-				if (sType == typeof(string))
+			if (sType == typeof(string))
+			{
+				return Convert.ToString(val);
+			}
+			else if (sType == typeof(bool))
+			{
+				if (val.Equals("True") || val.Equals("False"))
 				{
-					return Convert.ToString(val);
-				}
-				else if (sType == typeof(bool))
-				{
-					if (val.Equals("True") || val.Equals("False"))
-					{
-						return Convert.ToBoolean(val);
-					}
-					else
-					{
-						return false;
-					}
-				}
-				else if (sType == typeof(int))
-				{
-					return Convert.ToInt32(val);
-				}
-				else if (sType == typeof(double))
-				{
-					return Convert.ToDouble(val);
-				}
-				else if (sType == typeof(DateTime))
-				{
-					return Convert.ToDateTime(val);
+					return Convert.ToBoolean(val);
 				}
 				else
 				{
-					return Convert.ToString(val);
+					return false;
 				}
 			}
-			catch (Exception)
+			else if (sType == typeof(int))
 			{
-				throw;
+				return Convert.ToInt32(val);
+			}
+			else if (sType == typeof(double))
+			{
+				return Convert.ToDouble(val);
+			}
+			else if (sType == typeof(DateTime))
+			{
+				return Convert.ToDateTime(val);
+			}
+			else
+			{
+				return Convert.ToString(val);
 			}
 		}
 
